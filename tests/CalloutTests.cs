@@ -66,10 +66,50 @@ namespace UiProfileCallouts.Tests
             Assert.Equal("", url);
 
             IAsyncResult ar = Task.CompletedTask;
-            Assert.True(hooks.BeginPerformTask_Start(null, new VWRequestState(), ref items));
-            Assert.True(hooks.BeginPerformTask_End(null, new VWRequestState(), ref items));
+            VWRequestState state = new VWRequestState();
+            Assert.True(hooks.BeginPerformTask_Start(null, state, ref items));
+            Assert.True(hooks.BeginPerformTask_After_Context(null, state, ref items, ref context, ref manager, ref message, ref launcher, ref broker));
+            Assert.True(hooks.BeginPerformTask_Before_ExecuteService(null, state, ref items, ref context, ref manager, ref message, ref launcher, ref broker));
+            Assert.True(hooks.BeginExecuteService_Start(null, state));
+            Assert.True(hooks.BeginPerformTask_After_ExecuteService(null, state, ref items, ref context, ref manager, ref message, ref launcher, ref broker, ref serviceResult));
+            Assert.True(hooks.BeginPerformTask_End(null, state, ref items));
             Assert.True(hooks.EndPerformTask_Start(ar));
+            Assert.True(hooks.EndPerformTask_After_Context(ar, ref items, ref context, ref manager, ref message, ref launcher, ref broker));
+            Assert.True(hooks.EndExecuteService_End(ref ar));
+            Assert.True(hooks.EndPerformTask_After_ExecuteService(ar, ref items, ref context, ref manager, ref message, ref launcher, ref broker, ref serviceResult));
             Assert.True(hooks.EndPerformTask_End(ar, ref items, ref context, ref manager, ref message, ref launcher, ref broker, ref serviceResult));
+        }
+
+        [Theory, MemberData(nameof(Callouts))]
+        public void HooksAroundIlboCallsGiveTheAnswersTheRuntimeActsOn(object callout)
+        {
+            IIlboCallOut hooks = (IIlboCallOut)callout;
+            Dictionary<string, object> items = new Dictionary<string, object>();
+            string control = "btnSave", link = "", item = "username", tab = "main", context = "ICT_ACTIVE_TAB";
+            long instance = 1;
+
+            Assert.Null(hooks.GetControl_Start(ref items, ref control));
+            Assert.Equal("", hooks.GetDataItem_Start(ref link, ref item, ref instance, ref items));
+            Assert.Equal(1L, hooks.GetDataItemInstances_Start(ref link, ref item, ref items));
+            Assert.True(hooks.PreProcess2_After_ExecuteService(ref items));
+            Assert.Null(hooks.GetContextValue_Start(ref context, ref items));
+            Assert.Equal("", hooks.GetDisplayURL_End(ref tab));
+        }
+
+        [Theory, MemberData(nameof(Callouts))]
+        public void ErrorHandlersLetTheRuntimeGoOn(object callout)
+        {
+            IIlboCallOut hooks = (IIlboCallOut)callout;
+            Dictionary<string, object> items = new Dictionary<string, object>();
+            string control = "btnSave", link = "", item = "username";
+            long instance = 1;
+            Exception ex = new Exception("failed");
+
+            Assert.True(hooks.PreProcess1_ErrHdlr(ref items, ref ex));
+            Assert.Equal("", hooks.GetDataItem_ErrHdlr(ref link, ref item, ref instance, ref items, ref ex));
+            Assert.Equal(1L, hooks.GetDataItemInstances_ErrHdlr(ref link, ref item, ref items, ref ex));
+            Assert.Null(hooks.GetControl_ErrHdlr(ref items, ref control, ref ex));
+            Assert.True(hooks.EndPerformTask_ErrHdlr(Task.CompletedTask, ref items, ref ex));
         }
 
         [Theory, MemberData(nameof(Callouts))]
@@ -99,7 +139,7 @@ namespace UiProfileCallouts.Tests
         {
             HttpContext.Current = null;
 
-            ((dynamic)callout).FillMessageObject("ep_ui_prf : PerformTask()", "ILBO0009", "save failed");
+            Assert.Null(Record.Exception(() => { ((dynamic)callout).FillMessageObject("ep_ui_prf : PerformTask()", "ILBO0009", "save failed"); }));
         }
     }
 }
