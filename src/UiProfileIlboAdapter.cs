@@ -1277,7 +1277,7 @@ namespace UiProfileCallouts
             }
             catch (Exception ex)
             {
-                FillMessageObject("UiProfileIlboAdapter : PreProcess1()", "ILBO0011", ex.Message);
+                FillMessageObject("UiProfileIlboAdapter : PreProcess2()", "ILBO0012", ex.Message);
                 throw new Exception(ex.Message, ex);
             }
         }
@@ -1289,7 +1289,7 @@ namespace UiProfileCallouts
             }
             catch (Exception ex)
             {
-                FillMessageObject("UiProfileIlboAdapter : PreProcess1()", "ILBO0011", ex.Message);
+                FillMessageObject("UiProfileIlboAdapter : PreProcess2()", "ILBO0012", ex.Message);
                 throw new Exception(ex.Message, ex);
             }
 
@@ -1380,7 +1380,7 @@ namespace UiProfileCallouts
             }
             catch (Exception ex)
             {
-                FillMessageObject("UiProfileIlboAdapter : PreProcess1()", "ILBO0011", ex.Message);
+                FillMessageObject("UiProfileIlboAdapter : PreProcess3()", "ILBO0013", ex.Message);
                 throw new Exception(ex.Message, ex);
             }
         }
@@ -1392,7 +1392,7 @@ namespace UiProfileCallouts
             }
             catch (Exception ex)
             {
-                FillMessageObject("UiProfileIlboAdapter : PreProcess1()", "ILBO0011", ex.Message);
+                FillMessageObject("UiProfileIlboAdapter : PreProcess3()", "ILBO0013", ex.Message);
                 throw new Exception(ex.Message, ex);
             }
 
